@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class RenderPacket : MonoBehaviour
+{
+    public GameObject bullet0, bullet1, bullet2;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        RenderBullet();
+    }
+    void RenderBullet()
+    {
+        if (Packet.gunNum == 1)
+        {
+            GameObject newBullet = (GameObject)Instantiate(bullet0);
+            newBullet.transform.position = transform.position;
+        }
+    }
+}

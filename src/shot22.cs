@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class shot22 : MonoBehaviour
+{
+    // Start is called before the first frame update
+    public Transform gun;
+
+    void Start()
+    {
+        GetComponent<Rigidbody2D>().angularVelocity = 0f;
+        float theta = Input.GetAxis("Vertical");
+    }
+
+
+
+    private void FixedUpdate()
+    {
+        Quaternion mainGun = Quaternion.LookRotation(transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward);
+        transform.rotation = mainGun;
+        transform.eulerAngles = new Vector3(0.0f, 0.0f, transform.eulerAngles.z);
+    }
+
+    void Update()
+    {
+
+        
+        
+    }
+
+}

@@ -99,7 +99,7 @@ public static class Program
     }
 
     // A prefab is kept out of the running scene: it stays inactive, and its copies are active.
-    static GameObject Prefab(string name, string tag)
+    static GameObject Prefab(string name, string tag = "Untagged")
     {
         GameObject prefab = Thing(name, 0f, 0f, tag);
         prefab.SetActive(false);
@@ -107,10 +107,10 @@ public static class Program
         return prefab;
     }
 
-    static GameObject Animation(string name, float destroyTime = 0.5f)
+    static GameObject Animation(string name)
     {
-        GameObject animation = Prefab(name, "Untagged");
-        animation.AddComponent<Destroy>().destroyTime = destroyTime;
+        GameObject animation = Prefab(name);
+        animation.AddComponent<Destroy>().destroyTime = 0.5f;
         return animation;
     }
 
@@ -185,17 +185,14 @@ public static class Program
         dot.bombFlash = Animation("bombFlash");
         dot.laserExplosion = Animation("laserExplosion");
 
-        RenderPacket loaded = Thing("renderPacket", -6f, 3f).AddComponent<RenderPacket>();
-        loaded.bullet0 = Animation("bullet0", 0f);
-        loaded.bullet1 = Animation("bullet1", 0f);
-        loaded.bullet2 = Animation("bullet2", 0f);
+        Thing("renderPacket", -6f, 3f).AddComponent<RenderPacket>().bullet0 = Prefab("bullet0");
 
         Spawner("spawner", 0f, Enemy("enemy", "enemy"));
         Spawner("wingSpawner", 3f, Enemy("wingEnemy", "wing"));
         Thing("flag", -8f, 0f, "flag").AddComponent<Collider2D>().size = new Vector2(1f, 8f);
         Thing("ground", 0f, -1f, "ground").AddComponent<Collider2D>().size = new Vector2(40f, 1f);
 
-        GameObject pack = Prefab("pack", "Untagged");
+        GameObject pack = Prefab("pack");
         pack.AddComponent<Packet>();
         Thing("packs", 0f, 4f).AddComponent<PackScript>().obj = new[] { pack };
 

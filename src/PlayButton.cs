@@ -21,7 +21,7 @@ public class PlayButton : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(LivesPlayer.livesValue == 0){
+        if(LivesPlayer.livesValue <= 0){
             playbutton.SetActive(true);
             imageScore.SetActive(true);
             finalScore.SetActive(true);

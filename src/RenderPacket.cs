@@ -3,6 +3,7 @@ using UnityEngine;
 public class RenderPacket : MonoBehaviour
 {
     public GameObject bullet0, bullet1, bullet2;
+    GameObject newBullet;
     // Start is called before the first frame update
     void Start()
     {
@@ -16,10 +17,15 @@ public class RenderPacket : MonoBehaviour
     }
     void RenderBullet()
     {
-        if (Packet.gunNum == 1)
+        if (Packet.gunNum == 1 && newBullet == null)
         {
-            GameObject newBullet = (GameObject)Instantiate(bullet0);
+            newBullet = (GameObject)Instantiate(bullet0);
             newBullet.transform.position = transform.position;
+        }
+        else if (Packet.gunNum != 1 && newBullet != null)
+        {
+            Destroy(newBullet);
+            newBullet = null;
         }
     }
 }

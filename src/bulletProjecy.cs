@@ -24,6 +24,7 @@ public class bulletProjecy : MonoBehaviour
     /// </summary>
     public static bool balanced;
 
+    bool waiting;
     public float speed = 5f; //Moving speed of the bullet
     // Start is called before the first frame update
     void Start()
@@ -68,10 +69,10 @@ public class bulletProjecy : MonoBehaviour
 
         BulletType();
 
-        if (Packet.gunNum == 1 || Packet.gunNum == 2)
+        if ((Packet.gunNum == 1 || Packet.gunNum == 2) && !waiting)
         {
-            // Starts a new timer every frame while gunNum is 1 or 2, so the first one sets it back
-            // to 0 five seconds after that weapon was picked up.
+            // Starts one timer while gunNum is 1 or 2; it sets it back to 0 five seconds after
+            // that weapon was picked up.
             StartCoroutine(Wait());
         }
     }
@@ -102,7 +103,9 @@ public class bulletProjecy : MonoBehaviour
 
     IEnumerator Wait()
     {
+        waiting = true;
         yield return new WaitForSeconds(5f);
         Packet.gunNum = 0;
+        waiting = false;
     }
 }

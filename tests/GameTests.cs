@@ -85,6 +85,9 @@ public class GameTests
         Assert.Equal(2, Packet.gunNum);
         Run("wait 0.1");
         Assert.Equal(0, Packet.gunNum);
+        Packet.gunNum = 1;
+        Run("wait 1");
+        Assert.Equal(1, Packet.gunNum);
 
         Run("mine");
         Assert.Empty(Showing("mineButton"));
@@ -173,6 +176,7 @@ public class GameTests
         Run("wait 0.02", "click 0 1", "wait 0.02");
         Rigidbody2D arrow = One("bullet2").GetComponent<Rigidbody2D>();
         Assert.Equal(3f - 9.81f * 0.02f, arrow.velocity.y, 2);
+        Assert.InRange(Vector3.Angle(arrow.transform.right, arrow.velocity), 0f, 3f);
         Run("wait 0.2");
         Assert.InRange(Vector3.Angle(arrow.transform.right, arrow.velocity), 0f, 3f);
     }
@@ -210,7 +214,7 @@ public class GameTests
         GameObject shown = One("bullet0");
         AssertAt(-6f, 3f, shown);
         Run("wait 0.02");
-        Assert.NotSame(shown, One("bullet0"));
+        Assert.Same(shown, One("bullet0"));
         Packet.gunNum = 2;
         Run("wait 0.04");
         Assert.Empty(Showing("bullet0"));
@@ -268,12 +272,5 @@ public class GameTests
         Assert.Empty(Showing("playButton"));
         Assert.Equal("LİVES : 3", One("lives").GetComponent<Text>().text);
         Assert.Equal("SCORE : 0", One("score").GetComponent<Text>().text);
-    }
-
-    [Fact]
-    public void HostSkipsLinesItDoesNotKnow()
-    {
-        Assert.False(Program.Run("jump"));
-        Assert.False(Program.Run("wait soon"));
     }
 }

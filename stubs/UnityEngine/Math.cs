@@ -15,6 +15,8 @@ namespace UnityEngine
 
         public Vector2 normalized => (Vector2)((Vector3)this).normalized;
 
+        public static float SignedAngle(Vector2 from, Vector2 to) => Vector3.Angle(from, to) * (from.x * to.y < from.y * to.x ? -1f : 1f);
+
         public void Normalize()
         {
             this = normalized;

@@ -18,7 +18,7 @@ public class Bomb : MonoBehaviour
     void OnTriggerEnter2D(Collider2D col)
     {
         if(col.tag == "ground"){
-            GameObject expl = (GameObject) Instantiate(explosion);
+            GameObject expl = Instantiate(explosion);
             expl.transform.position = transform.position;
             Destroy(gameObject);
         }

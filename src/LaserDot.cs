@@ -18,17 +18,17 @@ public class LaserDot : MonoBehaviour
 
         if (Input.GetMouseButtonDown(0) && Packet.gunNum == 2)
         {
-            GameObject dot = (GameObject) Instantiate(laserExplosion);
+            GameObject dot = Instantiate(laserExplosion);
             dot.transform.position = transform.position;
         }
         if (Input.GetMouseButtonDown(0) && Packet.gunNum == 1)
         {
-            GameObject dot = (GameObject)Instantiate(bombFlash);
+            GameObject dot = Instantiate(bombFlash);
             dot.transform.position = transform.position;
         }
         if (Input.GetMouseButtonDown(0) && Packet.gunNum == 0)
         {
-            GameObject dot = (GameObject)Instantiate(muzzleFlash);
+            GameObject dot = Instantiate(muzzleFlash);
             dot.transform.position = transform.position;
         }
     }

@@ -19,7 +19,7 @@ public class RenderPacket : MonoBehaviour
     {
         if (Packet.gunNum == 1 && newBullet == null)
         {
-            newBullet = (GameObject)Instantiate(bullet0);
+            newBullet = Instantiate(bullet0);
             newBullet.transform.position = transform.position;
         }
         else if (Packet.gunNum != 1 && newBullet != null)

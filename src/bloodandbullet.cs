@@ -18,19 +18,19 @@ public class bloodandbullet : MonoBehaviour
     {
         if (col.tag == "enemy")
         {
-            GameObject bloodAnimHead = (GameObject)Instantiate(bloodAnim);
+            GameObject bloodAnimHead = Instantiate(bloodAnim);
             bloodAnimHead.transform.position = transform.position;
             Destroy(gameObject);
         }
         if (col.tag == "wing")
         {
-            GameObject bloodAnimWing = (GameObject)Instantiate(blood_wing);
+            GameObject bloodAnimWing = Instantiate(blood_wing);
             bloodAnimWing.transform.position = transform.position;
             Destroy(gameObject);
         }
         if (col.tag == "ground")
         {
-            GameObject dustObj = (GameObject)Instantiate(dustAnim);
+            GameObject dustObj = Instantiate(dustAnim);
             dustObj.transform.position = transform.position;
             Destroy(gameObject);
         }

@@ -57,7 +57,7 @@ public class enemyController : MonoBehaviour
     }
     void deathAnims()
     {
-        GameObject deathObj = (GameObject)Instantiate(deathAnim);
+        GameObject deathObj = Instantiate(deathAnim);
         deathObj.transform.position = transform.position;
     }
 }

@@ -18,7 +18,7 @@ public class mineExplosion : MonoBehaviour
     {
         if (col.tag == "enemy")
         {
-            GameObject tempAnims = (GameObject)Instantiate(mineExplosionAnim);
+            GameObject tempAnims = Instantiate(mineExplosionAnim);
             tempAnims.transform.position = transform.position;
             Destroy(gameObject);
         }

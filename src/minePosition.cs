@@ -14,7 +14,7 @@ public class minePosition : MonoBehaviour
     {
         if (mineButton.fire)
         {
-            GameObject tempObj = (GameObject)Instantiate(mine);
+            GameObject tempObj = Instantiate(mine);
             tempObj.transform.position = transform.position;
             mineButton.fire = false;
         }

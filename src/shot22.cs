@@ -8,15 +8,13 @@ public class shot22 : MonoBehaviour
     void Start()
     {
         GetComponent<Rigidbody2D>().angularVelocity = 0f;
-        float theta = Input.GetAxis("Vertical");
     }
 
 
 
     private void FixedUpdate()
     {
-        Quaternion mainGun = Quaternion.LookRotation(transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward);
-        transform.rotation = mainGun;
+        transform.rotation = Quaternion.LookRotation(transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward);
         transform.eulerAngles = new Vector3(0.0f, 0.0f, transform.eulerAngles.z);
     }
 

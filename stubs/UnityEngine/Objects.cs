@@ -172,8 +172,6 @@ namespace UnityEngine
         public static bool mouseDown;
 
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
-
-        public static float GetAxis(string axisName) => 0f;
     }
 
     public static class Random

@@ -11,11 +11,12 @@ public class Destroy : MonoBehaviour
 
     // Update is called once per frame
     void Update()
-    {        OnDestroy();
+    {
+        OnDestroy();
     }
     void OnDestroy()
     {
-            Destroy(gameObject, destroyTime);
+        Destroy(gameObject, destroyTime);
     }
     void OnTriggerEnter2D(Collider2D col)
     {

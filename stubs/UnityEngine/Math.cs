@@ -13,7 +13,7 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public Vector2 normalized => (Vector2)((Vector3)this).normalized;
+        public Vector2 normalized => ((Vector3)this).normalized;
 
         public static float SignedAngle(Vector2 from, Vector2 to) => Vector3.Angle(from, to) * (from.x * to.y < from.y * to.x ? -1f : 1f);
 
